@@ -80,11 +80,10 @@ namespace DG.Tweening
 
 		protected override void play(float time, bool end)
 		{
-			float t = end ? 1f : DOTween.evaluate(ease, time / length);
-			float[] value = new float[to.Length];
-			for (int i = 0; i < value.Length; i++)
+			float[] value = end ? to : new float[to.Length];
+			for (int i = 0; !end && i < value.Length; i++)
 			{
-				value[i] = from[i] + (to[i] - from[i]) * t;
+				value[i] = from[i] + (to[i] - from[i]) * DOTween.evaluate(ease, time / length);
 			}
 			setter(value);
 		}
