@@ -22,12 +22,12 @@ public class Scene
 		this.output = output;
 		canvas = new GameObject("Canvas");
 
-		GameManagerScript game = new GameObject("GameManager", typeof(GameManagerScript)).GetComponent<GameManagerScript>();
-		new GameObject("ThemeManager", typeof(ThemeManagerScript));
-		new GameObject("TweenAnimations", typeof(TweenAnimations));
-		SoundManagerScript sound = new GameObject("SoundManager", typeof(SoundManagerScript)).GetComponent<SoundManagerScript>();
+		GameManagerScript game = new GameObject("GameManager").AddComponent<GameManagerScript>();
+		new GameObject("ThemeManager").AddComponent<ThemeManagerScript>();
+		new GameObject("TweenAnimations").AddComponent<TweenAnimations>();
+		SoundManagerScript sound = new GameObject("SoundManager").AddComponent<SoundManagerScript>();
 		sound.dragSound = add(sound.transform, "DragSound", typeof(AudioSource)).GetComponent<AudioSource>();
-		HowToPlayManager tutorial = new GameObject("HowToPlayManager", typeof(HowToPlayManager)).GetComponent<HowToPlayManager>();
+		HowToPlayManager tutorial = new GameObject("HowToPlayManager").AddComponent<HowToPlayManager>();
 
 		game.homePanel = add(canvas.transform, "HomePanel", typeof(CanvasGroup));
 		howToPlayButton = add(game.homePanel.transform, "HowToPlayButton");

@@ -64,6 +64,8 @@ public class TutorialTests
 		play("howtoplay", "tap", "tap", "tap");
 		Assert.Equal(operatorsY, game.opertorsHolder.localPosition.y);
 		Assert.Equal("10", target);
+		// usingAll stays hidden until its fade-in, which starts after "Now make" shows
+		Assert.DoesNotContain("UsingAll", output.ToString().Split("--- screen ---").First(s => s.Contains("NowMake")));
 		Color32 c = ThemeManagerScript.instance.currentTheme["ButtonOprator"];
 		Assert.Contains($"<color=#{c.r:X2}{c.g:X2}{c.b:X2}>", tutorial.usingAll.GetComponent<Text>().text);
 		Assert.True(game.numbersHolder.GetComponent<CanvasGroup>().blocksRaycasts);
