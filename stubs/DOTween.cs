@@ -21,7 +21,7 @@ namespace DG.Tweening
 
 		internal abstract float duration { get; }
 		protected virtual void begin() { }
-		protected abstract void play(float time, bool end);
+		protected abstract void play(float time, bool finished);
 
 		// Sets the tween to a time counted from its place on its timeline, delay included.
 		internal void goTo(float time)
@@ -32,9 +32,9 @@ namespace DG.Tweening
 				started = true;
 				begin();
 			}
-			bool end = time - delay >= duration;
-			play(end ? duration : time - delay, end);
-			if (end)
+			bool finished = time - delay >= duration;
+			play(finished ? duration : time - delay, finished);
+			if (finished)
 			{
 				completed = true;
 				onComplete?.Invoke();
@@ -78,12 +78,18 @@ namespace DG.Tweening
 
 		protected override void begin() { from = getter(); }
 
-		protected override void play(float time, bool end)
+		protected override void play(float time, bool finished)
 		{
-			float[] value = end ? to : new float[to.Length];
-			for (int i = 0; !end && i < value.Length; i++)
+			if (finished)
 			{
-				value[i] = from[i] + (to[i] - from[i]) * DOTween.evaluate(ease, time / length);
+				setter(to);
+				return;
+			}
+			float t = DOTween.evaluate(ease, time / length);
+			float[] value = new float[to.Length];
+			for (int i = 0; i < value.Length; i++)
+			{
+				value[i] = from[i] + (to[i] - from[i]) * t;
 			}
 			setter(value);
 		}
@@ -125,11 +131,11 @@ namespace DG.Tweening
 			return this;
 		}
 
-		protected override void play(float time, bool end)
+		protected override void play(float time, bool finished)
 		{
 			for (int i = 0; i < parts.Count; i++)
 			{
-				parts[i].part.goTo(end ? float.MaxValue : time - parts[i].at);
+				parts[i].part.goTo(finished ? float.MaxValue : time - parts[i].at);
 			}
 		}
 	}
