@@ -138,13 +138,14 @@ public class Scene
 
 	void show()
 	{
-		StringBuilder screen = new StringBuilder();
-		list(canvas.transform, 1f, screen);
-		screen.AppendLine("full-screen button: " + (HowToPlayManager.instance.fullScreenButton.activeInHierarchy ? "up" : "down"));
-		if (screen.ToString() != lastScreen)
+		StringBuilder builder = new StringBuilder();
+		list(canvas.transform, 1f, builder);
+		builder.AppendLine("full-screen button: " + (HowToPlayManager.instance.fullScreenButton.activeInHierarchy ? "up" : "down"));
+		string screen = builder.ToString();
+		if (screen != lastScreen)
 		{
-			lastScreen = screen.ToString();
-			output.Write("--- screen ---\n" + lastScreen);
+			lastScreen = screen;
+			output.Write("--- screen ---\n" + screen);
 		}
 	}
 
