@@ -77,6 +77,7 @@ public class HowToPlayManager : MonoBehaviour
 		usingAll.GetComponent<CanvasGroup>().alpha = 1;
 
 		textParent.GetComponent<CanvasGroup>().alpha = 1;
+		textParent.localPosition = new Vector3(0,0,0);	// thirdAnim leaves the text raised
 		nowMake.GetComponent<Text>().DOFade(1,0f);
 
 		foreach (Transform child in GameManagerScript.instance.hintBox.transform) {

@@ -93,6 +93,9 @@ public class TutorialTests
 		Assert.False(game.gamePanel.activeSelf);
 		Assert.False(game.howToPlay);
 		Assert.True(PlayerPrefs.HasKey("HTP_Done"));
+		// started again, the intro text rises to where it rested the first time
+		play("howtoplay");
+		Assert.Equal(0f, tutorial.textParent.localPosition.y);
 	}
 
 	[Fact]
