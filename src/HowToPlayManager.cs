@@ -258,9 +258,9 @@ public class HowToPlayManager : MonoBehaviour
 		fullScreenButton.SetActive(false);
 		Sequence anim = DOTween.Sequence();
 
-		// The operators slide down one rect height here, and line 270 moves them back. Line 270
-		// reads localPosition when that tween is built, at the same point, so it targets the
-		// original y.
+		// The operators slide down one rect height here, and the last tween of this sequence moves
+		// them back. That tween reads localPosition when it is built, at the same point, so it
+		// targets the original y.
 		anim.Join(GameManagerScript.instance.opertorsHolder.DOLocalMoveY(GameManagerScript.instance.opertorsHolder.localPosition.y - GameManagerScript.instance.opertorsHolder.GetComponent<RectTransform>().rect.height, 0.5f).SetEase(Ease.InCubic));
 		anim.Join(GameManagerScript.instance.opertorsHolder.GetComponent<CanvasGroup>().DOFade(0,0.5f));
 		anim.Join(textParent.DOLocalMoveY(textParent.localPosition.y + 275, 0.5f).SetEase(Ease.InBack));
